@@ -18,7 +18,8 @@ GameObject Box(string name, float x, float y, float z, float size)
 
 Box("Ground", 0, -20, 0, 40);
 GameObject[] blocks = { Box("MovableUp", 0, 1, 8, 2), Box("MovableEast", -8, 1, 0, 2) };
-Vector3[] starts = blocks.Select(block => block.AddComponent<ExtrudeScript>().transform.position).ToArray();
+foreach (GameObject block in blocks)
+	block.AddComponent<ExtrudeScript>();
 GameObject goal = Box("Goal", 0, 1, -8, 1), catcher = Box("FallCatcher", 0, -90, 0, 100), player = Box("Player", 0, 1, 0, 2);
 goal.AddComponent<CubeRotate>().RotateY = 3;
 catcher.AddComponent<FallCatcher>();
@@ -41,8 +42,8 @@ for (int frame = 0; frame < 10; frame++)
 	GameObject.SendToAll("Update");
 	GameObject.SendToAll("OnGUI");
 }
-for (int i = 0; i < blocks.Length; i++)
-	Console.WriteLine($"{blocks[i].name}: {starts[i]} -> {blocks[i].transform.position}");
+foreach (GameObject block in blocks)
+	Console.WriteLine($"{block.name}: {block.transform.position}");
 Console.WriteLine($"Cursor locked: {Screen.lockCursor}; crosshair drawn at {GUI.draws.Last().position}; goal turned {goal.transform.eulerAngles.y} degrees");
 foreach (GameObject touched in new[] { catcher, goal })
 {

@@ -12,7 +12,14 @@ public class MusicScript : MonoBehaviour {
 	
 	}
 
+	static MusicScript instance;
+
 	void Awake() {
+		if (instance != null) {
+			Destroy(transform.gameObject);
+			return;
+		}
+		instance = this;
 		// Keeps this object alive across level reloads so the music does not restart.
 		DontDestroyOnLoad(transform.gameObject);
 	}

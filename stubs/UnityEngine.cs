@@ -9,9 +9,10 @@ namespace UnityEngine;
 public class Object
 {
 	internal bool kept;
-	public virtual string name { get; set; }
 
 	public static void DontDestroyOnLoad(Object target) => target.kept = true;
+
+	public static void Destroy(Object target) => GameObject.all.Remove((GameObject)target);
 }
 
 public class GameObject : Object
@@ -19,6 +20,7 @@ public class GameObject : Object
 	public static List<GameObject> all = new();
 	List<Component> components = new();
 	public Transform transform;
+	public string name;
 
 	public GameObject(string name)
 	{
@@ -43,7 +45,6 @@ public class GameObject : Object
 			component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(component, value == null ? null : new[] { value });
 	}
 
-	// For the engine's part: the message to each live object.
 	public static void SendToAll(string methodName)
 	{
 		foreach (GameObject gameObject in all.ToArray())
@@ -55,7 +56,7 @@ public class Component : Object
 {
 	public GameObject gameObject;
 	public Transform transform => gameObject.transform;
-	public override string name => gameObject.name;
+	public string name => gameObject.name;
 
 	public T GetComponent<T>() => gameObject.GetComponent<T>();
 }
@@ -185,7 +186,7 @@ public static class Application
 	}
 }
 
-public class Texture2D(int width, int height) : Object
+public class Texture2D(int width, int height)
 {
 	public int width = width, height = height;
 }

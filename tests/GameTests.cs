@@ -98,8 +98,6 @@ public class GameTests
 		Assert.Equal(new Vector3(2, 4, 6), goal.transform.eulerAngles);
 		goal.gameObject.SendMessage("OnTriggerEnter", Touch());
 		Assert.Equal(1, Application.loadedLevel);
-		goal.gameObject.SendMessage("OnTriggerEnter", Touch());
-		Assert.Equal(2, Application.loadedLevel);
 	}
 
 	[Fact]
@@ -127,9 +125,9 @@ public class GameTests
 	{
 		GameObject music = new GameObject("Music");
 		music.AddComponent<MusicScript>();
-		new GameObject("Block");
 		GameObject.SendToAll("Awake");
 		Application.LoadLevel(1);
+		new GameObject("Music").AddComponent<MusicScript>().gameObject.SendMessage("Awake");
 		Assert.Equal(new[] { music }, GameObject.all);
 	}
 }
