@@ -97,7 +97,8 @@ public class GameTests
 		Frames(2);
 		Assert.Equal(new Vector3(2, 4, 6), goal.transform.eulerAngles);
 		goal.gameObject.SendMessage("OnTriggerEnter", Touch());
-		Assert.Equal(1, Application.loadedLevel);
+		goal.gameObject.SendMessage("OnTriggerEnter", Touch());
+		Assert.Equal(2, Application.loadedLevel);
 	}
 
 	[Fact]
