@@ -13,14 +13,6 @@ public class CubeRotate : MonoBehaviour
 	/// </summary>
 	private static int LevelCounter;
 
-	public CubeRotate()
-	{
-	}
-
-	static CubeRotate()
-	{
-	}
-
 	private void Start()
 	{
 	}
