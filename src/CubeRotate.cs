@@ -26,6 +26,6 @@ public class CubeRotate : MonoBehaviour
 	private void Update()
 	{
 		// Degrees per frame, not per second, so spin speed follows frame rate.
-		base.transform.Rotate(this.RotateX, this.RotateY, this.RotateZ);
+		transform.Rotate(RotateX, RotateY, RotateZ);
 	}
 }
